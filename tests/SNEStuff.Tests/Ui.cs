@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SNEStuff.Tests
+{
+    /// <summary>
+    /// Drives the program's windows as a user would: a WinForms timer answers, in order,
+    /// each modal dialog that an action opens (it still ticks inside their modal loops).
+    /// </summary>
+    static class Ui
+    {
+        public static List<string> Messages = new List<string>();
+
+        /// <summary>Runs the action and answers its dialogs; fails if one is left unanswered or unused.</summary>
+        public static void Run(Action action, params Action<Form>[] answers)
+        {
+            Messages.Clear();
+            Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
+            List<string> unexpected = new List<string>();
+            Form answered = null;
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                if (answered != null && answered.Visible)
+                    return;
+                answered = null;
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (dialog == null)
+                    return;
+                answered = dialog;
+                if (queue.Count > 0)
+                    queue.Dequeue()(dialog);
+                else
+                {
+                    unexpected.Add(dialog.GetType().Name + ": " + Describe(dialog));
+                    dialog.DialogResult = DialogResult.Cancel;
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            Assert.Empty(unexpected);
+            Assert.Empty(queue);
+        }
+
+        static object Field(object target, string name)
+        {
+            return target.GetType().BaseType.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(target)
+                ?? target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        static string Describe(Form dialog)
+        {
+            return dialog.GetType().Name == "MessageBoxForm" ? (string)Field(dialog, "msgbox_text") : dialog.Text;
+        }
+
+        /// <summary>Types a file name into an open or save dialog and confirms it.</summary>
+        public static Action<Form> File(string path)
+        {
+            return dialog =>
+            {
+                object owner = Field(dialog, "owner");
+                FieldInfo name = typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic);
+                FieldInfo button = typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic);
+                ((ComboBox)name.GetValue(owner)).Text = path;
+                ((Button)button.GetValue(owner)).PerformClick();
+            };
+        }
+
+        /// <summary>Clicks the button with this text, noting a message box's text in Messages.</summary>
+        public static Action<Form> Click(string text)
+        {
+            return dialog =>
+            {
+                Messages.Add(Describe(dialog));
+                Find<Button>(dialog, b => b.Text.Replace("&", "") == text).PerformClick();
+            };
+        }
+
+        /// <summary>Chooses a colour in the colour dialog and confirms it.</summary>
+        public static Action<Form> PickColor(System.Drawing.Color color)
+        {
+            return dialog =>
+            {
+                object owner = Field(dialog, "owner");
+                Panel selected = (Panel)owner.GetType().GetField("selectedColorPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+                selected.BackColor = color;
+                ((Button)owner.GetType().GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner)).PerformClick();
+            };
+        }
+
+        public static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                T found = child as T;
+                if (found != null && (match == null || match(found)))
+                    return found;
+                found = Find(child, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Opens the main window as Program.Main does, with the settings at their defaults.</summary>
+        public static frmMain Open(bool reset = true)
+        {
+            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(frmMain).Assembly
+                .GetType("SNEStuff.Properties.Settings").GetProperty("Default").GetValue(null);
+            if (reset)
+                foreach (SettingsProperty setting in settings.Properties)
+                    settings[setting.Name] = TypeDescriptor.GetConverter(setting.PropertyType).ConvertFromInvariantString((string)setting.DefaultValue);
+            frmMain main = new frmMain();
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        /// <summary>Types text into a text box that has the focus, as the panels expect.</summary>
+        public static void Type(TextBox box, string text)
+        {
+            box.Focus();
+            Application.DoEvents();
+            Assert.True(box.Focused);
+            box.Text = text;
+        }
+
+        public static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "snestuff-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+    }
+}
