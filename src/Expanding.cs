@@ -19,12 +19,12 @@ namespace SNEStuff
 
         bool ExpandROM(byte[] Data)
         {
-            Array.Resize(ref Data, ExpandSizes[cbxROMsize.SelectedIndex]);
+            int offset = Data.Length & 0x7fff;
+            Array.Resize(ref Data, ExpandSizes[cbxROMsize.SelectedIndex] + offset);
 
             byte mbits = 0;
-            for (int i = Data.Length; i > 0x400; i >>= 1) mbits++;
+            for (int i = Data.Length - offset; i > 0x400; i >>= 1) mbits++;
 
-            int offset = Data.Length & 0x7fff;
             Data[0x7fd7 + offset] = mbits;
 
             if (chkBackup.Checked)

@@ -26,20 +26,28 @@ namespace SNEStuff.Tests
             Messages.Clear();
             Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
             List<string> unexpected = new List<string>();
-            Form answered = null;
+            HashSet<Form> answered = new HashSet<Form>();
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                if (answered != null && answered.Visible)
-                    return;
-                answered = null;
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !answered.Contains(f));
                 if (dialog == null)
                     return;
-                answered = dialog;
+                // A dialog may open another before it hides; once hidden it may be shown again.
+                answered.Add(dialog);
+                EventHandler hidden = null;
+                hidden = delegate
+                {
+                    if (!dialog.Visible)
+                    {
+                        answered.Remove(dialog);
+                        dialog.VisibleChanged -= hidden;
+                    }
+                };
+                dialog.VisibleChanged += hidden;
                 if (queue.Count > 0)
-                    queue.Dequeue()(dialog);
+                    dialog.BeginInvoke(queue.Dequeue(), dialog);   // from the message loop, so that the timer goes on ticking
                 else
                 {
                     unexpected.Add(dialog.GetType().Name + ": " + Describe(dialog));
@@ -147,6 +155,15 @@ namespace SNEStuff.Tests
             Application.DoEvents();
             Assert.True(box.Focused);
             box.Text = text;
+        }
+
+        /// <summary>Writes a ROM of this length filled with bytes from the seed.</summary>
+        public static byte[] Rom(string path, int length, int seed = 1)
+        {
+            byte[] data = new byte[length];
+            new Random(seed).NextBytes(data);
+            System.IO.File.WriteAllBytes(path, data);
+            return data;
         }
 
         public static string TempDir()
