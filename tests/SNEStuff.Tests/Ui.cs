@@ -93,12 +93,14 @@ namespace SNEStuff.Tests
             };
         }
 
-        /// <summary>Clicks the button with this text, noting a message box's text in Messages.</summary>
-        public static Action<Form> Click(string text)
+        /// <summary>Fills the dialog, then clicks the button with this text, noting a message box's text in Messages.</summary>
+        public static Action<Form> Click(string text, Action<Form> fill = null)
         {
             return dialog =>
             {
                 Messages.Add(Describe(dialog));
+                if (fill != null)
+                    fill(dialog);
                 Find<Button>(dialog, b => b.Text.Replace("&", "") == text).PerformClick();
             };
         }

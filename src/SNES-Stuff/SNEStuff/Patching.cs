@@ -554,21 +554,20 @@ namespace SNEStuff
                 if (patch[patch.Length - 1] > 0x0F)
                 {
                     flag = FormatIPSpatch(IPSpath, EOF);
-                    if (flag == 1) // Is meant to be formatted.
-                        flag = patch[patch.Length - 1];
-                    else if (flag == -1) // An error ocured, cancel patch.
+                    if (flag == -1) // An error ocured, cancel patch.
                         return;
                 }
                 else
                     flag = patch[patch.Length - 1];
 
                 // Extract format type and define wwhat to do depending on that.
-                Header = flag & 0x03;
-                if (Header == 0x01)
-                    Header = 0x0200;
-                else if (Header == 0x02)
-                    Header = -0x0200;
-                else if (Header == 0x03)
+                // Shift by the ROM's header size less the one the patch was made for.
+                flag &= 0x03;
+                if (flag == 0x00)
+                    Header = 0;
+                else if (flag == 0x02)
+                    Header -= 0x0200;
+                else if (flag == 0x03)
                     if (MessageBox.Show("Invalid format type! Continue with no format?", "Error", MessageBoxButtons.YesNo, MessageBoxIcon.Error) == DialogResult.Yes)
                         Header = 0;
                     else
@@ -658,7 +657,7 @@ namespace SNEStuff
                             }
                             break;
                         }
-                        return 1; // Yes
+                        return type; // Yes
                     }
                     else if (res == DialogResult.No)
                         return 0; // No
@@ -835,7 +834,7 @@ namespace SNEStuff
                             {
                                 if (EOF + 3 == ips.Length)
                                     Array.Resize(ref ips, ips.Length + 1);
-                                ips[ips.Length - 1] = (byte)(Fmt.chkHeader.Enabled ? 2 : 1);
+                                ips[ips.Length - 1] = (byte)(Fmt.chkHeader.Checked ? 2 : 1);
                                 File.WriteAllBytes(Finder.FileName, ips);
                                 MessageBox.Show("IPS patch successfully formatted");
                             }
