@@ -35,7 +35,7 @@ namespace SNEStuff
 
         private void btnPatch_Click(object sender, EventArgs e)
         {
-            GetTemp = Directory.GetDirectoryRoot(Application.ExecutablePath) + "\\ASM_Temp_Directory";
+            GetTemp = Path.Combine(Directory.GetDirectoryRoot(Application.ExecutablePath), "ASM_Temp_Directory");
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Title = "Choose ASM file.";
             ofd.Filter = "ASM files (*.asm)|*.asm|All files (*.*)|*.*";
