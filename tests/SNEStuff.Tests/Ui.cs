@@ -71,8 +71,11 @@ namespace SNEStuff.Tests
 
         static object Field(object target, string name)
         {
-            return target.GetType().BaseType.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(target)
-                ?? target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+            // Private fields of Mono's dialogs, declared on the type or one of its bases.
+            Type type = target.GetType();
+            while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null)
+                type = type.BaseType;
+            return type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
 
         static string Describe(Form dialog)
@@ -86,10 +89,8 @@ namespace SNEStuff.Tests
             return dialog =>
             {
                 object owner = Field(dialog, "owner");
-                FieldInfo name = typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic);
-                FieldInfo button = typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic);
-                ((ComboBox)name.GetValue(owner)).Text = path;
-                ((Button)button.GetValue(owner)).PerformClick();
+                ((ComboBox)Field(owner, "fileNameComboBox")).Text = path;
+                ((Button)Field(owner, "openSaveButton")).PerformClick();
             };
         }
 
@@ -111,9 +112,8 @@ namespace SNEStuff.Tests
             return dialog =>
             {
                 object owner = Field(dialog, "owner");
-                Panel selected = (Panel)owner.GetType().GetField("selectedColorPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-                selected.BackColor = color;
-                ((Button)owner.GetType().GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner)).PerformClick();
+                ((Panel)Field(owner, "selectedColorPanel")).BackColor = color;
+                ((Button)Field(owner, "okButton")).PerformClick();
             };
         }
 
