@@ -57,9 +57,10 @@ namespace SNEStuff.Tests
         }
 
         [Theory]
-        [InlineData(0, 1)]
-        [InlineData(0x200, 2)]
-        public void CreatedPatchAppliedGivesTheModifiedROM(int Header, byte Format)
+        [InlineData(0, 1, 0)]
+        [InlineData(0x200, 2, 0x200)]
+        [InlineData(0x200, 2, 0)] // A headered patch on an unheadered copy is shifted back.
+        public void CreatedPatchAppliedGivesTheModifiedROM(int Header, byte Format, int CopyHeader)
         {
             string original, modified, patch = Path.Combine(Dir, "made.ips");
             byte[] mod = Pair(Header, true, out original, out modified);
@@ -68,12 +69,13 @@ namespace SNEStuff.Tests
             Assert.Equal(Format, ips.Last());
             Assert.True(ips.Length < 0x200, "the runs are written as RLE");
 
-            string rom = Copy(original, 0);
+            string rom = Path.Combine(Dir, "game.smc");
+            File.WriteAllBytes(rom, File.ReadAllBytes(original).Skip(Header - CopyHeader).ToArray());
             Ui.Find<Patching>(Main).chkBackup.Checked = false;
             Apply(patch, rom, Ui.Click("OK"));
             Main.Close();
             Assert.Equal("The file was successfully patched!", Ui.Messages.Single());
-            Assert.Equal(mod, File.ReadAllBytes(rom));
+            Assert.Equal(mod.Skip(Header - CopyHeader), File.ReadAllBytes(rom));
             Assert.False(Directory.Exists(Path.Combine(Dir, "Backups")));
         }
 
@@ -81,7 +83,7 @@ namespace SNEStuff.Tests
         public void UnheaderedPatchOnAHeaderedCopyIsShiftedAndBackedUp()
         {
             string original, modified, patch = Path.Combine(Dir, "made.ips");
-            byte[] mod = Pair(0, false, out original, out modified);
+            byte[] mod = Pair(0, true, out original, out modified);
             Create(original, modified, patch);
             string rom = Copy(original, 0x200);
             byte[] old = File.ReadAllBytes(rom);

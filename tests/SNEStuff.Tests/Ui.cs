@@ -46,14 +46,21 @@ namespace SNEStuff.Tests
                     }
                 };
                 dialog.VisibleChanged += hidden;
-                if (queue.Count > 0)
-                    dialog.BeginInvoke(queue.Dequeue(), dialog);   // from the message loop, so that the timer goes on ticking
-                else
+                Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : null;
+                // From the message loop, so that the timer goes on ticking; a dialog with no answer, or one it does not fit, is closed.
+                dialog.BeginInvoke((Action)delegate
                 {
-                    unexpected.Add(dialog.GetType().Name + ": " + Describe(dialog));
-                    dialog.DialogResult = DialogResult.Cancel;
-                    dialog.Close();
-                }
+                    try
+                    {
+                        answer(dialog);
+                    }
+                    catch (Exception)
+                    {
+                        unexpected.Add(dialog.GetType().Name + ": " + Describe(dialog));
+                        dialog.DialogResult = DialogResult.Cancel;
+                        dialog.Close();
+                    }
+                });
             };
             timer.Start();
             try

@@ -540,14 +540,6 @@ namespace SNEStuff
                 int end = GetMaxPatchLength(patch, PATCH, EOF);
                 if (end == -1)
                     return;
-                if (end > ROM.Length)
-                {
-                    if ((end - Header) % 0x8000 != 0 && CreateFormatting)
-                        if (MessageBox.Show("The IPS patch seems that it will truncate the data. Are you sure you want to continue?",
-                            "", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.No)
-                            return;
-                    Array.Resize(ref ROM, end);
-                }
 
                 // After all addresses fixing, if the end is bigger than 0x80FFFF, do stuff.
                 int flag;
@@ -572,6 +564,16 @@ namespace SNEStuff
                         Header = 0;
                     else
                         return;
+
+                end += Header; // The shifted end of the patch.
+                if (end > ROM.Length)
+                {
+                    if ((end - (ROM.Length & 0x7FFF)) % 0x8000 != 0 && CreateFormatting)
+                        if (MessageBox.Show("The IPS patch seems that it will truncate the data. Are you sure you want to continue?",
+                            "", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.No)
+                            return;
+                    Array.Resize(ref ROM, end);
+                }
 
                 // Start patching.
                 fixed (byte* Patch = patch)
