@@ -46,21 +46,30 @@ namespace SNEStuff.Tests
                     }
                 };
                 dialog.VisibleChanged += hidden;
-                Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : null;
-                // From the message loop, so that the timer goes on ticking; a dialog with no answer, or one it does not fit, is closed.
-                dialog.BeginInvoke((Action)delegate
+                Action<string> reject = reason =>
                 {
-                    try
+                    unexpected.Add(dialog.GetType().Name + ": " + Describe(dialog) + reason);
+                    dialog.DialogResult = DialogResult.Cancel;
+                    dialog.Close();
+                };
+                if (queue.Count > 0)
+                {
+                    Action<Form> answer = queue.Dequeue();
+                    // From the message loop, so that the timer goes on ticking; a dialog that the answer does not fit is closed.
+                    dialog.BeginInvoke((Action)delegate
                     {
-                        answer(dialog);
-                    }
-                    catch (Exception)
-                    {
-                        unexpected.Add(dialog.GetType().Name + ": " + Describe(dialog));
-                        dialog.DialogResult = DialogResult.Cancel;
-                        dialog.Close();
-                    }
-                });
+                        try
+                        {
+                            answer(dialog);
+                        }
+                        catch (Exception e)
+                        {
+                            reject(" (" + e.Message + ")");
+                        }
+                    });
+                }
+                else
+                    reject("");
             };
             timer.Start();
             try
