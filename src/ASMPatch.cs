@@ -99,17 +99,18 @@ namespace SNEStuff
                     }
                     else
                         File.WriteAllBytes(ROMpath, File.ReadAllBytes(GetTemp + "\\rom.smc"));
-                    string[] files = Directory.GetFiles(GetTemp);
-                    int i = 0;
-                    for (; i < files.Length; i++)
-                        File.Delete(files[i]);
-                    string[] directories = Directory.GetDirectories(GetTemp);
-                    i = 0;
-                    for (; i < directories.Length; i++)
-                        Directory.Delete(directories[i], true);
-                    Directory.Delete(GetTemp);
                     MessageBox.Show("Patch successful!");
                 }
+                // Remove the temp folder, also after xkas's errors.
+                string[] files = Directory.GetFiles(GetTemp);
+                int i = 0;
+                for (; i < files.Length; i++)
+                    File.Delete(files[i]);
+                string[] directories = Directory.GetDirectories(GetTemp);
+                i = 0;
+                for (; i < directories.Length; i++)
+                    Directory.Delete(directories[i], true);
+                Directory.Delete(GetTemp);
             }
             catch (IOException ex)
             {
@@ -132,6 +133,7 @@ namespace SNEStuff
                 string[] ASMdata = File.ReadAllLines(path);
                 for (int i = 0; i < ASMdata.Length; i++)
                 {
+                    ASMdata[i] = ASMdata[i].TrimStart();
                     if (ASMdata[i].Length > 7)
                     {
                         string Cmd = ASMdata[i].Substring(0, 7).ToLower();
@@ -144,7 +146,9 @@ namespace SNEStuff
                             string IncFile = ASMdata[i].Substring(7, WhiteSpaceIndex - 7);
                             string OutFile = GetTemp + "\\" + IncFile;
                             string IncPath = Path.GetDirectoryName(ASMpath) + "\\" + IncFile;
-                            if (File.Exists(IncPath))
+                            // The copy must stay inside the temp folder.
+                            if (File.Exists(IncPath) && Path.GetFullPath(OutFile.Replace('\\', Path.DirectorySeparatorChar))
+                                .StartsWith(Path.GetFullPath(GetTemp) + Path.DirectorySeparatorChar))
                             {
                                 if (!Directory.Exists(Path.GetDirectoryName(OutFile)))
                                     Directory.CreateDirectory(Path.GetDirectoryName(OutFile));
@@ -154,10 +158,7 @@ namespace SNEStuff
                                     if (CheckIncFiles(IncPath, out ErrorPath))
                                         File.WriteAllLines(OutFile, File.ReadAllLines(IncPath));
                                     else
-                                    {
-                                        ErrorPath = IncFile;
-                                        return false;
-                                    }
+                                        return false; // ErrorPath names the missing file.
                                 }
                                 else
                                     File.WriteAllBytes(OutFile, File.ReadAllBytes(IncPath));

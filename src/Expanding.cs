@@ -30,8 +30,7 @@ namespace SNEStuff
             if (chkBackup.Checked)
             {
                 string path = Path.GetDirectoryName(dlgExpandROM.FileName) + "\\Backups";
-                string base_name = new DirectoryInfo(dlgExpandROM.FileName).Name;
-                base_name = base_name.Substring(0, base_name.Length - 4);
+                string base_name = Path.GetFileNameWithoutExtension(dlgExpandROM.FileName);
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);
                 DateTime now = DateTime.Now;
@@ -50,7 +49,7 @@ namespace SNEStuff
                 string minute = now.Minute.ToString();
                 minute = (minute.Length < 2 ? "0" : "") + minute;
 
-                string backup_file = path + "\\" + base_name + " (" + month + '-' + day + '-' + year + ' ' + hour + minute + " hours).smc";
+                string backup_file = path + "\\" + base_name + " (" + month + '-' + day + '-' + year + ' ' + hour + minute + " hours)" + Path.GetExtension(dlgExpandROM.FileName);
                 if (File.Exists(backup_file))
                     File.Delete(backup_file);
 
@@ -79,7 +78,18 @@ namespace SNEStuff
         }
         private void dlgExpandROM_FileOk(object sender, CancelEventArgs e)
         {
-            byte[] Data = File.ReadAllBytes(dlgExpandROM.FileName);
+            byte[] Data;
+            try
+            {
+                Data = File.ReadAllBytes(dlgExpandROM.FileName);
+            }
+            catch (IOException exc)
+            {
+                // Keep the dialog open to try again.
+                MessageBox.Show(exc.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                e.Cancel = true;
+                return;
+            }
 
             if (Data.Length < ExpandSizes[cbxROMsize.SelectedIndex])
                 e.Cancel = !ExpandROM(Data);

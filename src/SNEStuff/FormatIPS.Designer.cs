@@ -156,7 +156,7 @@ namespace SNEStuff
             this.Controls.Add(this.lblExplanation);
             this.Name = "FormatIPS";
             this.Text = "Format IPS Patch";
-            this.Click += new System.EventHandler(this.btn_Click);
+            this.btnCancel.Click += new System.EventHandler(this.btn_Click);
             this.gbxFormat.ResumeLayout(false);
             this.gbxFormat.PerformLayout();
             this.ResumeLayout(false);

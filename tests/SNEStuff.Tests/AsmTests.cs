@@ -82,5 +82,17 @@ namespace SNEStuff.Tests
             Assert.Equal("gone.asm was not found! Patch aborted.", Ui.Messages.Single());
             Assert.Equal(old, File.ReadAllBytes(rom));
         }
+
+        [Fact]
+        public void AnIncludeOutsideThePatchFolderIsNotCopiedOutOfTheTempFolder()
+        {
+            string rom = Path.Combine(Dir, "game.smc"), name = Path.GetFileName(Dir) + ".asm";
+            byte[] old = Ui.Rom(rom, 0x10000);
+            File.WriteAllLines(Path.Combine(Path.GetDirectoryName(Dir), name), new[] { "db $01" });
+            Insert(Asm("patch.asm", "org $008000", "incsrc ../" + name), rom, Ui.Click("OK"));
+            Assert.Equal("../" + name + " was not found! Patch aborted.", Ui.Messages.Single());
+            Assert.False(File.Exists(Path.Combine(Directory.GetDirectoryRoot(Application.ExecutablePath), name)));
+            Assert.Equal(old, File.ReadAllBytes(rom));
+        }
     }
 }

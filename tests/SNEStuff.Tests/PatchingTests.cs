@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -56,6 +57,12 @@ namespace SNEStuff.Tests
             return path;
         }
 
+        /// <summary>An IPS patch holding these records, with this format byte.</summary>
+        static byte[] Ips(byte Format, params byte[] Records)
+        {
+            return Encoding.ASCII.GetBytes("PATCH").Concat(Records).Concat(Encoding.ASCII.GetBytes("EOF")).Concat(new[] { Format }).ToArray();
+        }
+
         [Theory]
         [InlineData(0, 1, 0)]
         [InlineData(0x200, 2, 0x200)]
@@ -77,6 +84,46 @@ namespace SNEStuff.Tests
             Assert.Equal("The file was successfully patched!", Ui.Messages.Single());
             Assert.Equal(mod.Skip(Header - CopyHeader), File.ReadAllBytes(rom));
             Assert.False(Directory.Exists(Path.Combine(Dir, "Backups")));
+        }
+
+        [Theory]
+        [InlineData(0x40000)]
+        [InlineData(0x20000)] // A shorter modified ROM: the patch holds the changes in the part that both have.
+        [InlineData(0x58000)] // A longer one: its added part is such a run too.
+        public void CreatedPatchHoldsAChangedRunLongerThanARecord(int ModLength)
+        {
+            string original = Path.Combine(Dir, "orig.smc"), modified = Path.Combine(Dir, "mod.smc"), patch = Path.Combine(Dir, "made.ips");
+            byte[] data = Ui.Rom(original, 0x40000);
+            byte[] mod = data.Concat(data).Take(ModLength).ToArray();
+            for (int i = 0x1000; i < 0x12000; i++)
+                mod[i] ^= 0x80;
+            for (int i = 0x12000; i < 0x12020; i++)
+                mod[i] = 0xAA;
+            for (int i = ModLength - 0x20; i < ModLength && ModLength > data.Length; i++)
+                mod[i] = 0xAA;
+            File.WriteAllBytes(modified, mod);
+            Create(original, modified, patch);
+
+            string rom = Copy(original, 0);
+            Ui.Find<Patching>(Main).chkBackup.Checked = false;
+            Apply(patch, rom, Ui.Click("OK"));
+            Main.Close();
+            Assert.Equal(mod.Concat(data.Skip(ModLength)), File.ReadAllBytes(rom));
+        }
+
+        [Fact]
+        public void APatchGrowsTheROMToItsFurthestRecord()
+        {
+            string patch = Path.Combine(Dir, "grow.ips"), rom = Path.Combine(Dir, "game.smc");
+            byte[] old = Ui.Rom(rom, 0x40000);
+            // The last record is not the one that reaches furthest.
+            File.WriteAllBytes(patch, Ips(1, 0x04, 0x7F, 0xFC, 0, 4, 1, 2, 3, 4, 0, 0, 0x10, 0, 1, 0x42));
+            Ui.Find<Patching>(Main).chkBackup.Checked = false;
+            Apply(patch, rom, Ui.Click("OK"));
+            Main.Close();
+            byte[] expected = old.Concat(new byte[0x7FFC]).Concat(new byte[] { 1, 2, 3, 4 }).ToArray();
+            expected[0x10] = 0x42;
+            Assert.Equal(expected, File.ReadAllBytes(rom));
         }
 
         [Fact]
@@ -140,8 +187,13 @@ namespace SNEStuff.Tests
             File.WriteAllBytes(patch, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });
             Ui.Find<Patching>(Main).chkBackup.Checked = false;
             Apply(patch, copy, Ui.Click("OK"));
-            Main.Close();
             Assert.Equal("Invalid Patch file.", Ui.Messages.Single());
+
+            // A patch for headered ROMs that writes into the header has no place in an unheadered ROM.
+            File.WriteAllBytes(patch, Ips(2, 0, 0, 0x10, 0, 1, 0x42));
+            Apply(patch, copy, Ui.Click("OK"));
+            Main.Close();
+            Assert.Equal("Invalid Patch!", Ui.Messages.Single());
             Assert.Equal(File.ReadAllBytes(original), File.ReadAllBytes(copy));
         }
 

@@ -108,6 +108,7 @@ namespace SNEStuff
         /// <returns>The converted PC address, or -1 if the address is inconvertible.</returns>
         public int SNEStoPC(int SNESAddress)
         {
+            if (SNESAddress == -1) return -1;
             if (rdbLoROM.Checked)
             {
                 if ((SNESAddress & 0x00FFFF) < 0x8000)
@@ -246,6 +247,7 @@ namespace SNEStuff
                     wasHex = true;
                     Value <<= 4;
                     Value += Result;
+                    if (Value > 0xFFFFFF) Value = 0x1000000;   // Past any address; stops it overflowing.
                 }
             }
             

@@ -624,6 +624,7 @@ namespace SNEStuff
                 tbxPC.Text = PCColor.ToString("X6");
                 ConvertFromPC(true);
             }
+            ColorPicker.Dispose();
         }
 
         /// <summary>
@@ -747,7 +748,7 @@ namespace SNEStuff
 
         private void GetSpecialKeys(object sender, KeyEventArgs e)
         {
-            SpecialKey = (e.Alt | e.Control | e.Shift);
+            SpecialKey = (e.Alt | e.Control);
         }
         #endregion
     }

@@ -81,8 +81,8 @@ namespace SNEStuff
             }
 
 
-            // Find the end of each file.
-            int OriLen = Original.Length - OriHeader;
+            // Find the end of each file; compare only as far as both reach.
+            int OriLen = Math.Min(Original.Length - OriHeader, Modified.Length - ModHeader);
             int ModLen = Modified.Length - ModHeader;
             
             // Create IPS Patch.
@@ -200,8 +200,8 @@ namespace SNEStuff
                                                     Pat[Index++] = (byte)((Len) & 0xFF);
 
                                                     // Write data
-                                                    for (int k = Start; k > 0; k--)
-                                                        Pat[Index++] = Mod[Start + StartIndex - k];
+                                                    for (int k = Len; k > 0; k--)
+                                                        Pat[Index++] = Mod[Len + StartIndex - k];
 
                                                     // Update start and offset
                                                     Start -= Len;
@@ -333,8 +333,8 @@ namespace SNEStuff
                                                 Pat[Index++] = (byte)((Len) & 0xFF);
 
                                                 // Write data
-                                                for (int k = Start; k > 0; k--)
-                                                    Pat[Index++] = Mod[Start + StartIndex - k];
+                                                for (int k = Len; k > 0; k--)
+                                                    Pat[Index++] = Mod[Len + StartIndex - k];
 
                                                 // Update start and offset
                                                 Start -= Len;
@@ -487,8 +487,7 @@ namespace SNEStuff
             if (chkBackup.Checked)
             {
                 string Dir = Path.GetDirectoryName(ROMpath) + @"\Backups";
-                string OriName = new DirectoryInfo(ROMpath).Name;
-                OriName = OriName.Substring(0, OriName.Length - 4);
+                string OriName = Path.GetFileNameWithoutExtension(ROMpath);
                 if (!Directory.Exists(Dir))
                     Directory.CreateDirectory(Dir);
                 DateTime Now = DateTime.Now;
@@ -501,7 +500,7 @@ namespace SNEStuff
                 Seconds = (Seconds.Length < 2 ? "0" : "") + Seconds;
                 string Time = Now.Minute.ToString();
                 Time = (Time.Length < 2 ? "0" : "") + Time;
-                string BackupName = Dir + @"\" + OriName + " (" + Date + "-" + Hours + "-" + Minutes + " " + Seconds + Time + " hours).smc";
+                string BackupName = Dir + @"\" + OriName + " (" + Date + "-" + Hours + "-" + Minutes + " " + Seconds + Time + " hours)" + Path.GetExtension(ROMpath);
                 if (File.Exists(BackupName))
                     File.Delete(BackupName);
                 if (File.Exists(ROMpath))
@@ -586,6 +585,11 @@ namespace SNEStuff
                                         + ( Patch[PATCH++] << 8)
                                         + ( Patch[PATCH++])
                                         + Header;
+                            if (offset < 0) // A record for a header that this ROM lacks.
+                            {
+                                MessageBox.Show("Invalid Patch!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
+                            }
                             int len = ( Patch[PATCH++] << 8)
                                         + ( Patch[PATCH++]);
                             if (len > 0)
@@ -686,30 +690,24 @@ namespace SNEStuff
             {
                 while (index < EndIndex)
                 {
-                    index += 3;
+                    int Offset = ( Pat[index++] << 16)
+                                + ( Pat[index++] << 8)
+                                + ( Pat[index++]);
                     MaxLen = (Pat[index++] << 8) + Pat[index++];
                     if (MaxLen > 0)
                         index += MaxLen;
                     else
-                        index += 3;
-                }
-                if (index == EndIndex)
-                {
-                    // We've reached the end, double-check cause RLE
-                    if (MaxLen > 0)
-                        index -= (MaxLen + 5);
-                    else
                     {
-                        index -= 3;
-                        MaxLen = (Pat[index] << 8) + Pat[index + 1];
-                        index -= 5;
+                        // RLE: the run's length, then its byte.
+                        MaxLen = (Pat[index++] << 8) + Pat[index++];
+                        index++;
                     }
 
-                    MaxOffset = ( Pat[index++] << 16)
-                                + ( Pat[index++] << 8)
-                                + ( Pat[index++]);
+                    // Keep the furthest end of any record.
+                    if (Offset + MaxLen > MaxOffset)
+                        MaxOffset = Offset + MaxLen;
                 }
-                else
+                if (index != EndIndex)
                 {
                     MessageBox.Show("Invalid Patch!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return -1;
@@ -717,7 +715,6 @@ namespace SNEStuff
             } // fixed (byte* Pat = Patch)
 
             // Return Size;
-            MaxOffset += MaxLen;
             return MaxOffset;
         }
 
