@@ -60,39 +60,39 @@ namespace SNEStuff
             
             if (rdbLoROM.Checked)   // LoROM (Type 1)
             {
-                if (PCAddress < 3670016)
-                    return ((PCAddress & 4161536) << 1) + (PCAddress & 32767) + 32768;
+                if (PCAddress < 0x380000)
+                    return ((PCAddress & 0x3F8000) << 1) + (PCAddress & 0x7FFF) + 0x8000;
                 else
                     return -1;
             }
             else if (rdbLoROM2.Checked) // LoROM (Type 2)
             {
-                if (PCAddress < 4194304)
-                    return ((PCAddress & 4161536) << 1) + (PCAddress & 32767) + 32768 + 8388608;
+                if (PCAddress < 0x400000)
+                    return ((PCAddress & 0x3F8000) << 1) + (PCAddress & 0x7FFF) + 0x8000 + 0x800000;
                 else
                     return -1;
             }
             else if (rdbHiROM.Checked)  // HiROM
             {
-                if (PCAddress < 4194304)
-                    return 12582912 + PCAddress; // 12582912 = 0xC00000
+                if (PCAddress < 0x400000)
+                    return 0xC00000 + PCAddress;
                 else
                     return -1;
             }
             else if (rdbExLoROM.Checked)    // ExLoROM
             {
-                if (PCAddress < 4194304)
-                    return ((PCAddress & 4161536) << 1) + (PCAddress & 32767) + 8421376;
-                if (PCAddress < 8323072)
-                    return ((PCAddress & 4161536) << 1) + (PCAddress & 32767) + 32768;
+                if (PCAddress < 0x400000)
+                    return ((PCAddress & 0x3F8000) << 1) + (PCAddress & 0x7FFF) + 0x808000;
+                if (PCAddress < 0x7F0000)
+                    return ((PCAddress & 0x3F8000) << 1) + (PCAddress & 0x7FFF) + 0x8000;
                 else
                     return -1;
             }
             else if (rdbExHiROM.Checked)    // ExHiROM
             {
-                if (PCAddress < 4194304)    // Banks $00-$3F : $C0:0000-$FF:FFFF
-                    return 12582912 + PCAddress; // 12582912 = 0xC00000
-                else if (PCAddress < 8257536)  // Banks $40-$7D : $40:0000-$7D:FFFF
+                if (PCAddress < 0x400000)    // Banks $00-$3F : $C0:0000-$FF:FFFF
+                    return 0xC00000 + PCAddress;
+                else if (PCAddress < 0x7E0000)  // Banks $40-$7D : $40:0000-$7D:FFFF
                     return PCAddress;
                 else
                     return -1;
@@ -208,17 +208,17 @@ namespace SNEStuff
         {
             if (Character >= '0' && Character <= '9')
             {
-                Value = Character - 0x30;
+                Value = Character - '0';
                 return true;
             }
             else if (Character >= 'A' && Character <= 'F')
             {
-                Value = Character - 0x37;
+                Value = Character - 'A' + 10;
                 return true;
             }
             else if (Character >= 'a' && Character <= 'f')
             {
-                Value = Character - 0x57;
+                Value = Character - 'a' + 10;
                 return true;
             }
             else
