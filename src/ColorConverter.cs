@@ -319,7 +319,7 @@ namespace SNEStuff
             this.tbxHDMAGreen.Text = "40";
             this.tbxHDMAGreen.TextChanged += new System.EventHandler(this.tbxHDMAGreen_TextChanged);
             this.tbxHDMAGreen.KeyDown += new KeyEventHandler(this.GetSpecialKeys);
-            this.tbxHDMAGreen.Leave += new System.EventHandler(this.tbxGreen_Leave);
+            this.tbxHDMAGreen.Leave += new System.EventHandler(this.tbxHDMAGreen_Leave);
             this.tbxHDMAGreen.KeyPress += new KeyPressEventHandler(this.FilterHexOnlyChars);
             // 
             // lblRed
@@ -353,7 +353,7 @@ namespace SNEStuff
             this.tbxHDMARed.Text = "20";
             this.tbxHDMARed.TextChanged += new System.EventHandler(this.tbxHDMARed_TextChanged);
             this.tbxHDMARed.KeyDown += new KeyEventHandler(this.GetSpecialKeys);
-            this.tbxHDMARed.Leave += new System.EventHandler(this.tbxRed_Leave);
+            this.tbxHDMARed.Leave += new System.EventHandler(this.tbxHDMARed_Leave);
             this.tbxHDMARed.KeyPress += new KeyPressEventHandler(this.FilterHexOnlyChars);
             // 
             // tbxSNES
@@ -366,7 +366,7 @@ namespace SNEStuff
             this.tbxSNES.Size = new System.Drawing.Size(41, 22);
             this.tbxSNES.TabIndex = 20;
             this.tbxSNES.Text = "0000";
-            this.tbxSNES.TextChanged += new System.EventHandler(this.SNES_TextChanged);
+            this.tbxSNES.TextChanged += new System.EventHandler(this.tbxSNES_TextChanged);
             this.tbxSNES.KeyDown += new KeyEventHandler(this.GetSpecialKeys);
             this.tbxSNES.Leave += new System.EventHandler(this.tbxSNES_Leave);
             this.tbxSNES.KeyPress += new KeyPressEventHandler(this.FilterHexOnlyChars);
@@ -472,13 +472,11 @@ namespace SNEStuff
         /// <returns>16-bit color from 0000-7FFF.</returns>
         private int ColorToSNES(Color Color)
         {
-            int SNES;
             int R = (Color.R & 0xF8) >> 3;
             int G = (Color.G & 0xF8) << 2;
             int B = (Color.B & 0xF8) << 7;
-            SNES = (B | G | R);
 
-            return SNES;
+            return B | G | R;
         }
 
         /// <summary>
@@ -630,7 +628,7 @@ namespace SNEStuff
         /// <summary>
         /// Convert SNES color values into 24-bit PC format.
         /// </summary>
-        private void SNES_TextChanged(object sender, EventArgs e)
+        private void tbxSNES_TextChanged(object sender, EventArgs e)
         {
             SNESColor = ParseHex(tbxSNES.Text);
             SNESColor = SNESColor == -1 ? 0 : SNESColor > 0x7FFF ? 0x7FFF : SNESColor;
@@ -686,7 +684,7 @@ namespace SNEStuff
             ConvertFromHDMAComponent(false);
         }
 
-        private void tbxGreen_Leave(object sender, EventArgs e)
+        private void tbxHDMAGreen_Leave(object sender, EventArgs e)
         {
             tbxHDMAGreen.Text = HDMAGreen.ToString("X2");
         }
@@ -699,7 +697,7 @@ namespace SNEStuff
             ConvertFromHDMAComponent(false);
         }
 
-        private void tbxRed_Leave(object sender, EventArgs e)
+        private void tbxHDMARed_Leave(object sender, EventArgs e)
         {
             tbxHDMARed.Text = HDMARed.ToString("X2");
         }
@@ -727,7 +725,7 @@ namespace SNEStuff
         // Only allow certain keys
         private void FilterNumericOnlyChars(object sender, KeyPressEventArgs e)
         {
-            e.Handled = !(char.IsDigit(e.KeyChar) | e.KeyChar == 8);
+            e.Handled = !(char.IsDigit(e.KeyChar) | e.KeyChar == '\b');
         }
 
         private void FilterHexOnlyChars(object sender, KeyPressEventArgs e)
@@ -735,13 +733,13 @@ namespace SNEStuff
             if (!SpecialKey)
             {
                 // Backspace
-                if (e.KeyChar == (char)(0x08)) return;
+                if (e.KeyChar == '\b') return;
                 // 0-9
-                if (e.KeyChar >= (char)0x30 & e.KeyChar <= (char)0x39) return;
+                if (e.KeyChar >= '0' & e.KeyChar <= '9') return;
                 // a-f
-                if (e.KeyChar >= (char)0x61 & e.KeyChar <= (char)0x66) return;
+                if (e.KeyChar >= 'a' & e.KeyChar <= 'f') return;
                 // A-F
-                if (e.KeyChar >= (char)0x41 & e.KeyChar <= (char)0x46) return;
+                if (e.KeyChar >= 'A' & e.KeyChar <= 'F') return;
                 e.Handled = true;
             }
         }
