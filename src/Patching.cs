@@ -491,16 +491,16 @@ namespace SNEStuff
                 if (!Directory.Exists(Dir))
                     Directory.CreateDirectory(Dir);
                 DateTime Now = DateTime.Now;
-                string Date = Now.Month.ToString();
-                Date = (Date.Length < 2 ? "0" : "") + Date;
-                string Hours = Now.Day.ToString();
-                Hours = (Hours.Length < 2 ? "0" : "") + Hours;
-                string Minutes = Now.Year.ToString();
-                string Seconds = Now.Hour.ToString();
-                Seconds = (Seconds.Length < 2 ? "0" : "") + Seconds;
-                string Time = Now.Minute.ToString();
-                Time = (Time.Length < 2 ? "0" : "") + Time;
-                string BackupName = Dir + @"\" + OriName + " (" + Date + "-" + Hours + "-" + Minutes + " " + Seconds + Time + " hours)" + Path.GetExtension(ROMpath);
+                string Month = Now.Month.ToString();
+                Month = (Month.Length < 2 ? "0" : "") + Month;
+                string Day = Now.Day.ToString();
+                Day = (Day.Length < 2 ? "0" : "") + Day;
+                string Year = Now.Year.ToString();
+                string Hour = Now.Hour.ToString();
+                Hour = (Hour.Length < 2 ? "0" : "") + Hour;
+                string Minute = Now.Minute.ToString();
+                Minute = (Minute.Length < 2 ? "0" : "") + Minute;
+                string BackupName = Dir + @"\" + OriName + " (" + Month + "-" + Day + "-" + Year + " " + Hour + Minute + " hours)" + Path.GetExtension(ROMpath);
                 if (File.Exists(BackupName))
                     File.Delete(BackupName);
                 if (File.Exists(ROMpath))
@@ -518,11 +518,11 @@ namespace SNEStuff
             }
 
             // Check if can format
-                DirectoryInfo Dir2 = new DirectoryInfo(ROMpath);
-                if (Dir2.Extension.ToLower() == ".smc")
-                    CreateFormatting = true;
-                else
-                    CreateFormatting = false;
+            DirectoryInfo DirROM = new DirectoryInfo(ROMpath);
+            if (DirROM.Extension.ToLower() == ".smc")
+                CreateFormatting = true;
+            else
+                CreateFormatting = false;
 
             // Patching
             int PATCH, EOF;
@@ -641,7 +641,7 @@ namespace SNEStuff
                 {
                     if (res == DialogResult.Yes)
                     {
-                        byte type = (byte)(fmtDialog.chkHeader.Checked == true ? 0x02 : 0x01);
+                        byte type = (byte)(fmtDialog.chkHeader.Checked ? 0x02 : 0x01);
                         Properties.Settings.Default.AutoFormatIPS = fmtDialog.chkAutoFormat.Checked;
                         Properties.Settings.Default.NeverFormatIPS = fmtDialog.chkNeverFormat.Checked;
                         byte[] ips = File.ReadAllBytes(path);
@@ -684,7 +684,7 @@ namespace SNEStuff
         {
             // Find length.
             int MaxOffset = 0;
-            int MaxLen = 0;
+            int Len = 0;
             int index = StartIndex;
             fixed (byte* Pat = Patch)
             {
@@ -693,19 +693,19 @@ namespace SNEStuff
                     int Offset = ( Pat[index++] << 16)
                                 + ( Pat[index++] << 8)
                                 + ( Pat[index++]);
-                    MaxLen = (Pat[index++] << 8) + Pat[index++];
-                    if (MaxLen > 0)
-                        index += MaxLen;
+                    Len = (Pat[index++] << 8) + Pat[index++];
+                    if (Len > 0)
+                        index += Len;
                     else
                     {
                         // RLE: the run's length, then its byte.
-                        MaxLen = (Pat[index++] << 8) + Pat[index++];
+                        Len = (Pat[index++] << 8) + Pat[index++];
                         index++;
                     }
 
                     // Keep the furthest end of any record.
-                    if (Offset + MaxLen > MaxOffset)
-                        MaxOffset = Offset + MaxLen;
+                    if (Offset + Len > MaxOffset)
+                        MaxOffset = Offset + Len;
                 }
                 if (index != EndIndex)
                 {
@@ -727,17 +727,17 @@ namespace SNEStuff
             int j = 0;
             while (j < Data.Length - 5)
             {
-                if (Data[j++] == (byte)('P'))
-                    if (Data[j] == (byte)('A'))
+                if (Data[j++] == 'P')
+                    if (Data[j] == 'A')
                     {
                         j++;
-                        if (Data[j] == (byte)('T'))
+                        if (Data[j] == 'T')
                         {
                             j++;
-                            if (Data[j] == (byte)('C'))
+                            if (Data[j] == 'C')
                             {
                                 j++;
-                                if (Data[j] == (byte)('H'))
+                                if (Data[j] == 'H')
                                 {
                                     PATCH = ++j;
                                     break;
@@ -753,13 +753,13 @@ namespace SNEStuff
             j = Data.Length;
             while (j > 0)
             {
-                if (Data[--j] == (byte)('F'))
+                if (Data[--j] == 'F')
                 {
                     j--;
-                    if (Data[j] == (byte)('O'))
+                    if (Data[j] == 'O')
                     {
                         j--;
-                        if (Data[j] == (byte)('E'))
+                        if (Data[j] == 'E')
                         {
                             EOF = j;
                             break;
