@@ -14,7 +14,7 @@ namespace SNEStuff
         private string[] ASMdata;
         private string ROMpath;
         private string ASMpath;
-        private string GetTemp;
+        private string TempPath;
         private Process patch;
         private List<string> Lines;
 
@@ -35,7 +35,7 @@ namespace SNEStuff
 
         private void btnPatch_Click(object sender, EventArgs e)
         {
-            GetTemp = Path.Combine(Directory.GetDirectoryRoot(Application.ExecutablePath), "ASM_Temp_Directory");
+            TempPath = Path.Combine(Directory.GetDirectoryRoot(Application.ExecutablePath), "ASM_Temp_Directory");
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Title = "Choose ASM file.";
             ofd.Filter = "ASM files (*.asm)|*.asm|All files (*.*)|*.*";
@@ -66,15 +66,15 @@ namespace SNEStuff
             {
                 Lines = new List<string>();
                 patch = new Process();
-                if (!Directory.Exists(GetTemp))
-                    Directory.CreateDirectory(GetTemp);
-                DirectoryInfo TempDir = new DirectoryInfo(GetTemp);
+                if (!Directory.Exists(TempPath))
+                    Directory.CreateDirectory(TempPath);
+                DirectoryInfo TempDir = new DirectoryInfo(TempPath);
                 TempDir.Attributes = FileAttributes.Hidden;
-                File.WriteAllBytes(GetTemp + "\\rom.smc", ROMdata);
-                File.WriteAllLines(GetTemp + "\\patch.asm", ASMdata);
-                File.WriteAllBytes(GetTemp + "\\xkas.exe", Properties.Resources.xkas);
-                patch.StartInfo = new ProcessStartInfo(GetTemp + "\\xkas.exe", "patch.asm rom.smc");
-                patch.StartInfo.WorkingDirectory = GetTemp;
+                File.WriteAllBytes(TempPath + "\\rom.smc", ROMdata);
+                File.WriteAllLines(TempPath + "\\patch.asm", ASMdata);
+                File.WriteAllBytes(TempPath + "\\xkas.exe", Properties.Resources.xkas);
+                patch.StartInfo = new ProcessStartInfo(TempPath + "\\xkas.exe", "patch.asm rom.smc");
+                patch.StartInfo.WorkingDirectory = TempPath;
                 patch.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 patch.StartInfo.CreateNoWindow = true;
                 patch.StartInfo.UseShellExecute = false;
@@ -95,22 +95,20 @@ namespace SNEStuff
                         sfd.Filter = "Super Nintendo ROMs|*.smc|All Files|*.*";
                         sfd.Title = "Save ROM As ...";
                         if (sfd.ShowDialog() == DialogResult.OK)
-                            File.WriteAllBytes(sfd.FileName, File.ReadAllBytes(GetTemp + "\\rom.smc"));
+                            File.WriteAllBytes(sfd.FileName, File.ReadAllBytes(TempPath + "\\rom.smc"));
                     }
                     else
-                        File.WriteAllBytes(ROMpath, File.ReadAllBytes(GetTemp + "\\rom.smc"));
+                        File.WriteAllBytes(ROMpath, File.ReadAllBytes(TempPath + "\\rom.smc"));
                     MessageBox.Show("Patch successful!");
                 }
                 // Remove the temp folder, also after xkas's errors.
-                string[] files = Directory.GetFiles(GetTemp);
-                int i = 0;
-                for (; i < files.Length; i++)
+                string[] files = Directory.GetFiles(TempPath);
+                for (int i = 0; i < files.Length; i++)
                     File.Delete(files[i]);
-                string[] directories = Directory.GetDirectories(GetTemp);
-                i = 0;
-                for (; i < directories.Length; i++)
+                string[] directories = Directory.GetDirectories(TempPath);
+                for (int i = 0; i < directories.Length; i++)
                     Directory.Delete(directories[i], true);
-                Directory.Delete(GetTemp);
+                Directory.Delete(TempPath);
             }
             catch (IOException ex)
             {
@@ -144,11 +142,11 @@ namespace SNEStuff
                             int WhiteSpaceIndex = ASMdata[i].IndexOf(' ', 7);
                             WhiteSpaceIndex = (WhiteSpaceIndex == -1 || WhiteSpaceIndex > CommentIndex ? CommentIndex : WhiteSpaceIndex);
                             string IncFile = ASMdata[i].Substring(7, WhiteSpaceIndex - 7);
-                            string OutFile = GetTemp + "\\" + IncFile;
+                            string OutFile = TempPath + "\\" + IncFile;
                             string IncPath = Path.GetDirectoryName(ASMpath) + "\\" + IncFile;
                             // The copy must stay inside the temp folder.
                             if (File.Exists(IncPath) && Path.GetFullPath(OutFile.Replace('\\', Path.DirectorySeparatorChar))
-                                .StartsWith(Path.GetFullPath(GetTemp) + Path.DirectorySeparatorChar))
+                                .StartsWith(Path.GetFullPath(TempPath) + Path.DirectorySeparatorChar))
                             {
                                 if (!Directory.Exists(Path.GetDirectoryName(OutFile)))
                                     Directory.CreateDirectory(Path.GetDirectoryName(OutFile));
